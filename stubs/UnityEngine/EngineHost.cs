@@ -24,7 +24,7 @@ namespace UnityEngine
 		public static readonly List<Vector2> touches = new List<Vector2>();
 		public static Vector3 mousePosition;
 
-		// Raised after a level has loaded, for the host to build that level's objects.
+		// Raised after a level has loaded, for the host to build that level's objects; cleared by Reset.
 		public static event Action<string> LevelLoaded;
 
 		// Raised by Reset, for stand-ins that hold static state.
@@ -184,6 +184,7 @@ namespace UnityEngine
 			mouseButtons.Clear();
 			touches.Clear();
 			mousePosition = Vector3.zero;
+			LevelLoaded = null;
 			if (WorldReset != null) WorldReset();
 		}
 	}
