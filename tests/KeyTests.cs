@@ -79,7 +79,7 @@ public class KeyTests : World
 	{
 		Level();
 		GameObject player = Player();
-		GameObject shown = Make("Shown", g => g.SetActive(false)), hidden = Make("Hidden");
+		GameObject shown = Off("Shown"), hidden = Make("Hidden");
 		DungeonKeysManager keys = GM.GetKeyManager();
 		keys.AddKeyToInventory(1, "Iron key");
 		keys.AddKeyToInventory(2, "Gold key");

@@ -25,6 +25,13 @@ public abstract class World : IDisposable
 		return go;
 	}
 
+	protected static GameObject Off(string name)
+	{
+		GameObject go = Make(name);
+		go.SetActive(false);
+		return go;
+	}
+
 	protected static T Add<T>(Action<T> set = null, bool trigger = false) where T : Component
 	{
 		T c = null;
@@ -67,7 +74,7 @@ public abstract class World : IDisposable
 		Add<DungeonKeysManager>();
 		Add<PoolingHandler>();
 		Add<GameUIText>(t => { t.emptyChestMessages = new[] { "Empty!" }; t.itemPostfixMessages = new[] { "Moved to your inventory" }; t.foundPrefix_Money = "You Found:"; t.foundPostfix_Money = "Coins!"; });
-		Add<SystemHandler>(s => { s.dlgMultiChoice = Make("dlgMultiChoice", g => g.SetActive(false)); s.lblQuestion = Label(); s.lblOption1 = Label(); s.lblOption2 = Label(); s.lblOption3 = Label(); s.lblOption4 = Label(); });
+		Add<SystemHandler>(s => { s.dlgMultiChoice = Off("dlgMultiChoice"); s.lblQuestion = Label(); s.lblOption1 = Label(); s.lblOption2 = Label(); s.lblOption3 = Label(); s.lblOption4 = Label(); });
 	}
 
 	// A plain player, away from the triggers until a test walks it in.
