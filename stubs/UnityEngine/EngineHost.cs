@@ -40,6 +40,8 @@ namespace UnityEngine
 		{
 			for (int i = 0; i < frames; i++)
 			{
+				// Destroys asked for between frames (as a level is built) come before its first frame.
+				DestroyPending();
 				frame++;
 				Time.deltaTime = frameTime * Time.timeScale;
 				Time.time += Time.deltaTime;
@@ -70,16 +72,21 @@ namespace UnityEngine
 					if (a.enabled) a.Advance(Time.deltaTime);
 				}
 				SendTriggers();
-				foreach (Object o in pendingDestroys.ToArray())
-				{
-					DestroyNow(o);
-				}
-				pendingDestroys.Clear();
+				DestroyPending();
 				if (pendingLevel != null)
 				{
 					LoadLevel();
 				}
 			}
+		}
+
+		static void DestroyPending()
+		{
+			foreach (Object o in pendingDestroys.ToArray())
+			{
+				DestroyNow(o);
+			}
+			pendingDestroys.Clear();
 		}
 
 		// OnTriggerEnter goes to the scripts of both objects when an enabled collider first overlaps
