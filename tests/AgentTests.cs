@@ -87,7 +87,7 @@ public class AgentTests : World
 		GameObject ragdoll = Make("Ragdoll", g => g.AddComponent<Rigidbody>(), 100f);
 		Make("Arm", g => { g.AddComponent<CharacterJoint>(); g.AddComponent<Rigidbody>(); g.transform.parent = ragdoll.transform; });
 		GameObject lurk = Off("Lurk");
-		lurk.AddComponent<Animation>();
+		Clips(lurk, Clip("jump"));
 		PlayerController pc = null;
 		GameObject player = Make("Player", g =>
 		{
@@ -96,7 +96,7 @@ public class AgentTests : World
 			pc = g.AddComponent<PlayerController>();
 			pc.playerModelName = PlayerModelNames.LurkUnarmoredRagdoll;
 			pc.currentModel = ragdoll;
-			pc.swappablePlayerModels.Add(new SwappablePlayerModel { modelName = PlayerModelNames.LurkUnarmored, modelGameObject = lurk, idleAnimation = Clip("idle") });
+			pc.swappablePlayerModels.Add(new SwappablePlayerModel { modelName = PlayerModelNames.LurkUnarmored, modelGameObject = lurk, idleAnimation = Clip("idle"), jumpPoseAnimation = Clip("jump") });
 		}, 100f);
 		Level01StartCutscene01 cutscene = Add<Level01StartCutscene01>(c => c.playerRagdoll = ragdoll, true);
 		Enter(player, cutscene);

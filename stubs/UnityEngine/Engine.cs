@@ -15,7 +15,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0,
 		RightShift = 303,
 		LeftShift = 304
 	}
@@ -57,11 +56,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Renderer : Behaviour
-	{
-	}
-
-	public class MeshRenderer : Renderer
+	public class MeshRenderer : Behaviour
 	{
 	}
 
@@ -77,8 +72,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public bool loop;
 		public readonly List<AudioClip> played = new List<AudioClip>();
-
-		public void Play() { played.Add(clip); }
 
 		public void PlayOneShot(AudioClip clip) { played.Add(clip); }
 	}
@@ -106,12 +99,9 @@ namespace UnityEngine
 	// Kept in memory for the run.
 	public static class PlayerPrefs
 	{
-		internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+		internal static readonly Dictionary<string, int> values = new Dictionary<string, int>();
 
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
+		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out int v) ? v : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
-		public static void SetString(string key, string value) { values[key] = value; }
 	}
 }

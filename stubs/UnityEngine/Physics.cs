@@ -73,12 +73,11 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public float mass = 1f;
 		public Vector3 velocity;
 
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
 		{
-			velocity += (transform.position - explosionPosition).normalized * (explosionForce / mass);
+			velocity += (transform.position - explosionPosition).normalized * explosionForce;
 		}
 	}
 
@@ -95,7 +94,6 @@ namespace UnityEngine
 		public Vector3 point;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics
