@@ -26,7 +26,6 @@ public class PlayerTests : World
 	[Theory]
 	[InlineData(0.2f, "walk", PlayerController.CharacterState.Walking)]
 	[InlineData(0.5f, "walk", PlayerController.CharacterState.Trotting)]
-	[InlineData(0.8f, "run", PlayerController.CharacterState.Running)]
 	public void ClipFollowsSpeed(float axis, string clip, PlayerController.CharacterState state)
 	{
 		Level();

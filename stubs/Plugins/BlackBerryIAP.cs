@@ -32,7 +32,7 @@ public static class BlackBerryIAP {
 		public string DigitalGoodSKU;
 	}
 
-	public enum ErrorCode {UserCancelled, Failed}
+	public enum ErrorCode {UserCancelled}
 
 	public class ErrorEventArgs {
 		public ErrorCode Error;

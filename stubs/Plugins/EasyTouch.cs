@@ -21,19 +21,14 @@ public class EasyTouch : MonoBehaviour {
 			return;
 		}
 		float distance = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
-		float delta = distance - lastDistance;
-		if (lastDistance >= 0f && delta != 0f) {
-			Gesture gesture = new Gesture {deltaPinch = System.Math.Abs(delta)};
-			if (delta < 0f) {
-				On_PinchIn?.Invoke(gesture);
-			} else {
-				On_PinchOut?.Invoke(gesture);
-			}
+		if (lastDistance >= 0f && distance < lastDistance) {
+			On_PinchIn?.Invoke(new Gesture());
+		} else if (lastDistance >= 0f && distance > lastDistance) {
+			On_PinchOut?.Invoke(new Gesture());
 		}
 		lastDistance = distance;
 	}
 }
 
 public class Gesture {
-	public float deltaPinch;
 }

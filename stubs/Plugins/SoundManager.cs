@@ -8,10 +8,6 @@ public static class SoundManager {
 	public static float volumeSFX = 1f;
 	static AudioSource source;
 
-	static SoundManager() {
-		EngineHost.WorldReset += () => volumeSFX = 1f;
-	}
-
 	public static float GetVolumeSFX() {
 		return volumeSFX;
 	}
