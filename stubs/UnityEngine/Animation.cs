@@ -8,7 +8,6 @@ namespace UnityEngine
 	public enum WrapMode
 	{
 		Default = 0,
-		Loop = 2,
 		ClampForever = 8
 	}
 
@@ -74,11 +73,7 @@ namespace UnityEngine
 			foreach (AnimationState s in states.Where(s => s.playing))
 			{
 				s.time += deltaTime * s.speed;
-				if (s.wrapMode == WrapMode.Loop)
-				{
-					s.time = s.length > 0f ? ((s.time % s.length) + s.length) % s.length : 0f;
-				}
-				else if (s.wrapMode != WrapMode.ClampForever && (s.speed < 0f ? s.time <= 0f : s.time >= s.length))
+				if (s.wrapMode != WrapMode.ClampForever && (s.speed < 0f ? s.time <= 0f : s.time >= s.length))
 				{
 					s.time = Mathf.Clamp(s.time, 0f, s.length);
 					s.playing = false;

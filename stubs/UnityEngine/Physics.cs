@@ -4,15 +4,14 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	// An axis-aligned box of size around the transform's position plus center.
+	// An axis-aligned box of size around the transform's position.
 	public class Collider : Behaviour
 	{
 		public bool isTrigger;
-		public Vector3 center;
 		public Vector3 size = new Vector3(1f, 1f, 1f);
 
-		internal Vector3 Min { get { return transform.position + center - size / 2f; } }
-		internal Vector3 Max { get { return transform.position + center + size / 2f; } }
+		internal Vector3 Min { get { return transform.position - size / 2f; } }
+		internal Vector3 Max { get { return transform.position + size / 2f; } }
 
 		internal bool Overlaps(Collider other)
 		{
@@ -60,7 +59,7 @@ namespace UnityEngine
 		{
 			if (motion.y < 0f)
 			{
-				float half = size.y / 2f - center.y;
+				float half = size.y / 2f;
 				if (Physics.Cast(new Ray(transform.position, -Vector3.up), half - motion.y, ~0, this, out RaycastHit hit))
 				{
 					motion.y = -System.Math.Max(0f, hit.distance - half);
