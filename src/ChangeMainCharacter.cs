@@ -15,5 +15,7 @@ public class ChangeMainCharacter : MonoBehaviour {
 		pc.jumpPoseAnimation = model.jumpPoseAnimation;
 		pc.animModifier = model.animationSpeedMultiplier;
 		pc._animation = model.modelGameObject.GetComponent<Animation>();
+		GM.GetMasterCamera().playerPrefabName = pc.currentModel.name;
+		GM.GetMasterCamera().player = pc.currentModel;
 	}
 }

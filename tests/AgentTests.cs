@@ -59,11 +59,13 @@ public class AgentTests : World
 		Assert.True(goblin.animation.enabled && goblin.GetComponent<CharacterController>().enabled && goblin.GetComponentInChildren<CapsuleCollider>().enabled);
 	}
 
-	[Fact]
-	public void HalberdGoesToTheHolderOnceItExists()
+	[Theory]
+	[InlineData(2f, true)]
+	[InlineData(8f, false)]
+	public void HalberdGoesToTheHolderOnceItExistsAndPushesTheHeadWithinTheBlast(float headHeight, bool pushed)
 	{
 		GameObject halberd = Off("Halberd");
-		GameObject head = Make("Head", g => { g.AddComponent<Joint>(); g.AddComponent<Rigidbody>(); }, 0f, 2f);
+		GameObject head = Make("Head", g => { g.AddComponent<Joint>(); g.AddComponent<Rigidbody>(); }, 0f, headHeight);
 		PickupHalberd pickup = Add<PickupHalberd>(p => { p.halberd = halberd; p.head = head; });
 		Seconds(1f);
 		Assert.False(halberd.activeSelf);
@@ -75,7 +77,7 @@ public class AgentTests : World
 		Assert.Equal(holder.transform.position, halberd.transform.position);
 		Assert.Equal(Quaternion.identity, halberd.transform.localRotation);
 		Assert.Null(head.GetComponent<Joint>());
-		Assert.True(head.rigidbody.velocity.y > 0f);
+		Assert.Equal(pushed, head.rigidbody.velocity.y > 0f);
 		Assert.False(pickup.enabled);
 	}
 
@@ -113,6 +115,8 @@ public class AgentTests : World
 		Assert.False(ragdoll.activeSelf);
 		Assert.Equal("idle", pc.idleAnimation.name);
 		Assert.Equal(lurk.animation, pc._animation);
+		Step();
+		Assert.Equal(lurk, GM.GetMasterCamera().player);
 		Seconds(5f);
 		Assert.Equal(0.5f, fade.currentColour.a, 1);
 		Seconds(3f);

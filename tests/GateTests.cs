@@ -44,6 +44,7 @@ public class GateTests : World
 		Assert.Equal(new Vector3(0.57f, 0f, 0f), a.gate.transform.localPosition);
 		Assert.Equal(GateSingle_Status.ANIMSTATUS.CLOSED, b.animStatus);
 		Assert.Equal(new[] { "GateClose", "GateOpen" }, Sounds);
+		Seconds(1f);
 		selector.gameObject.SetActive(false);
 		selector.gameObject.SetActive(true);
 		Assert.True(a.animation.IsPlaying("ldClose"));

@@ -115,7 +115,9 @@ public class OrcTests : World
 		Assert.Null(orc.GetComponent<MultiChoiceController>());
 		Step();
 		Assert.True(orc.animation.IsPlaying("walk"));
-		Seconds(5f);
+		Seconds(1.5f);
+		Assert.True(orc.animation.IsPlaying("walk"));
+		Seconds(3.5f);
 		Assert.Equal(new Vector3(5f, 0f, 0f), orc.transform.position);
 		Assert.True(orc.animation.IsPlaying("idle"));
 	}

@@ -11,7 +11,7 @@ public class PlayerTests : World
 		Level();
 		PlayerController pc = Hero();
 		GM.GetMasterCamera().transform.rotation = Quaternion.Euler(0f, 90f, 0f);
-		Step();
+		Seconds(1.5f);
 		Assert.True(Playing(pc, "idle"));
 		EngineHost.axes["Vertical"] = 1f;
 		Step(30);
@@ -31,7 +31,7 @@ public class PlayerTests : World
 		Level();
 		PlayerController pc = Hero();
 		EngineHost.axes["Horizontal"] = axis;
-		Step(3);
+		Seconds(1.5f);
 		Assert.True(Playing(pc, clip));
 		Assert.Equal(state, pc.characterState);
 	}
@@ -86,6 +86,11 @@ public class PlayerTests : World
 		pc.layerMaskClickToMove = 0;
 		Step(10);
 		Assert.Equal(before, pc.transform.position);
+		EngineHost.mouseButtons.Clear();
+		pc.layerMaskClickToMove = 1;
+		EngineHost.touches.Add(new Vector2(400f, 600f));
+		Step(10);
+		Assert.True(pc.transform.position.z > before.z + 0.5f);
 	}
 
 	[Fact]
@@ -99,6 +104,12 @@ public class PlayerTests : World
 		while (!pc.isGrounded) Step();
 		Assert.True(Playing(pc, "land"));
 		Assert.Contains("AttackLurk", Sounds);
+		Step(20);
+		pc.transform.position = new Vector3(0f, 1.6f, 0f);
+		Step();
+		while (!pc.isGrounded) Step();
+		Step(3);
+		Assert.True(Playing(pc, "land"));
 	}
 
 	[Fact]

@@ -42,7 +42,7 @@ namespace UnityEngine
 			states.Add(new AnimationState { name = newName, length = clip.length });
 		}
 
-		// Plays the clip from its current time and stops the others.
+		// Plays the clip from its current time and stops the others, rewinding them.
 		public bool Play(string animation)
 		{
 			AnimationState state = this[animation];
@@ -51,7 +51,10 @@ namespace UnityEngine
 				Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!");
 				return false;
 			}
-			Stop();
+			foreach (AnimationState s in states)
+			{
+				if (s != state) { s.playing = false; s.time = 0f; }
+			}
 			state.playing = true;
 			return true;
 		}
@@ -63,6 +66,7 @@ namespace UnityEngine
 			foreach (AnimationState s in states)
 			{
 				s.playing = false;
+				s.time = 0f;
 			}
 		}
 
@@ -75,7 +79,7 @@ namespace UnityEngine
 				s.time += deltaTime * s.speed;
 				if (s.wrapMode != WrapMode.ClampForever && (s.speed < 0f ? s.time <= 0f : s.time >= s.length))
 				{
-					s.time = Mathf.Clamp(s.time, 0f, s.length);
+					s.time = 0f;
 					s.playing = false;
 				}
 			}

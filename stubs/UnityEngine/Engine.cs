@@ -27,13 +27,14 @@ namespace UnityEngine
 	// Reads the device state that the host sets.
 	public static class Input
 	{
-		public static Vector3 mousePosition { get { return EngineHost.mousePosition; } }
+		// As on a touch device, the first touch also stands for the left mouse button.
+		public static Vector3 mousePosition { get { return EngineHost.touches.Count > 0 ? new Vector3(EngineHost.touches[0].x, EngineHost.touches[0].y, 0f) : EngineHost.mousePosition; } }
 		public static int touchCount { get { return EngineHost.touches.Count; } }
 		public static Touch GetTouch(int index) { return new Touch { position = EngineHost.touches[index] }; }
 		public static float GetAxis(string axisName) { return EngineHost.axes.TryGetValue(axisName, out float v) ? v : 0f; }
 		public static bool GetButton(string buttonName) { return EngineHost.buttons.Contains(buttonName); }
 		public static bool GetKey(KeyCode key) { return EngineHost.keys.Contains(key); }
-		public static bool GetMouseButton(int button) { return EngineHost.mouseButtons.Contains(button); }
+		public static bool GetMouseButton(int button) { return EngineHost.mouseButtons.Contains(button) || (button == 0 && EngineHost.touches.Count > 0); }
 	}
 
 	public class Camera : Behaviour

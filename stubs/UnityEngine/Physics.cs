@@ -76,7 +76,10 @@ namespace UnityEngine
 
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
 		{
-			velocity += (transform.position - explosionPosition).normalized * explosionForce;
+			if (Vector3.Distance(transform.position, explosionPosition) <= explosionRadius)
+			{
+				velocity += (transform.position - explosionPosition).normalized * explosionForce;
+			}
 		}
 	}
 
