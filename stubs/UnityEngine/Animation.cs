@@ -51,10 +51,9 @@ namespace UnityEngine
 				Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!");
 				return false;
 			}
-			foreach (AnimationState s in states)
-			{
-				if (s != state) { s.playing = false; s.time = 0f; }
-			}
+			float time = state.time;
+			Stop();
+			state.time = time;
 			state.playing = true;
 			return true;
 		}
