@@ -66,7 +66,7 @@ public class DungeonDoorSecurity : MonoBehaviour {
                 } else {
                     SoundManager.PlaySFX(SoundManager.LoadFromGroup(Utils.AUDIO_GROUPS.DoorOpenSounds.ToString()));
                 }
-                displayString += "\r\n" + Localization.Get(unlockMessage, gameObject.name);
+                displayString += "\r\n" + Localization.Get(unlockMessageLocale, gameObject.name);
 
                 CheckForObjectActivations();
                 // Destroy is deferred to the end of the frame, so the message call below still

@@ -10,7 +10,7 @@ public class MCResetToOrigin : MonoBehaviour
 
 	private Vector3 zeroVector = new Vector3(0f, 0f, 0f);
 
-	private Quaternion zeroQuaternion = new Quaternion(0f, 0f, 0f, 0f);
+	private Quaternion zeroQuaternion = Quaternion.identity;
 
 	public MCResetToOrigin()
 	{

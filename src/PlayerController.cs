@@ -124,7 +124,7 @@ public class PlayerController : MonoBehaviour
 		}
 		else
 		{
-			this.isInputRunningActive = true;
+			this.isInputRunningActive = false;
 		}
 		// A mouse press or a single touch picks a ground point. Two or more touches give no
 		// target.
@@ -157,7 +157,7 @@ public class PlayerController : MonoBehaviour
 			// frame starts the landing.
 			if (!this.isGrounded)
 			{
-				this._animation[this.jumpPoseAnimation.name].speed = this.jumpSpeed;
+				this._animation[this.jumpPoseAnimation.name].speed = this.jumpAnimationSpeed;
 				this._animation[this.jumpPoseAnimation.name].wrapMode = WrapMode.ClampForever;
 				this._animation.CrossFade(this.jumpPoseAnimation.name);
 				this.wasGrounded = true;
@@ -166,7 +166,7 @@ public class PlayerController : MonoBehaviour
 			{
 				this.wasGrounded = false;
 				this.playingLandingAnimation = true;
-				this._animation[this.jumpLanding.name].speed = this.jumpSpeed;
+				this._animation[this.jumpLanding.name].speed = this.landAnimationSpeed;
 				this._animation[this.jumpLanding.name].wrapMode = WrapMode.ClampForever;
 				this._animation.CrossFade(this.jumpLanding.name);
 				SoundManager.PlaySFX(SoundManager.LoadFromGroup(Utils.AUDIO_GROUPS.AttackLurk.ToString()), false, 0f, SoundManager.GetVolumeSFX());
@@ -291,6 +291,9 @@ public class PlayerController : MonoBehaviour
 		{
 			if (this.isControllable)
 			{
+				// Vertical speed carries over between frames until the controller touches ground
+				// while falling.
+				float verticalSpeed = (this.controller.isGrounded && this.moveDirection.y < 0f ? 0f : this.moveDirection.y);
 				Utils.SYSTEMCONTROLTYPE systemControlType = GM.GetSystemControlType();
 				if (systemControlType == Utils.SYSTEMCONTROLTYPE.Keyboard)
 				{
@@ -309,8 +312,8 @@ public class PlayerController : MonoBehaviour
 				// Input is made relative to the main camera, or to the master camera object when
 				// the main camera is the one found under it.
 				GameObject gameObject = (mainCam != componentInChildren ? mainCam.gameObject : GM.GetMasterCamera().gameObject);
-				// Vertical speed restarts at zero each frame, so the downward step is gravity·dt²:
-				// 20 × 0.0167² ≈ 0.0056 units at 60 fps.
+				// Only the horizontal input is turned by the camera; the vertical speed is put back
+				// after it.
 				this.moveDirection = new Vector3(this.moveDirection.x, 0f, this.moveDirection.z);
 				// Tap-to-move directions are already in world space, so they skip the camera
 				// transform.
@@ -318,7 +321,7 @@ public class PlayerController : MonoBehaviour
 				{
 					this.moveDirection = gameObject.transform.TransformDirection(this.moveDirection);
 				}
-				this.moveDirection.y = this.moveDirection.y - this.gravity * Time.deltaTime;
+				this.moveDirection.y = verticalSpeed - this.gravity * Time.deltaTime;
 				this.controller.Move(this.moveDirection * Time.deltaTime);
 			}
 		}
@@ -415,6 +418,7 @@ public class PlayerController : MonoBehaviour
 		}
 		if (this.isControllable)
 		{
+			this.DoJump();
 			this.MovePlayer();
 			// Facing follows horizontal movement. With no input, the last rotation is kept.
 			Vector3 vector3 = new Vector3(this.moveDirection.x, 0f, this.moveDirection.z);

@@ -45,8 +45,12 @@ public class SceneSwitcher : MonoBehaviour
 
 	public void LoadLevel(Utils.SCENENAMES sceneName)
 	{
-		this.sceneName = sceneName;
-		base.StartCoroutine(this.StartLoadingLevel());
+		// A call while a load is running only unpauses.
+		if (!this.isLoading)
+		{
+			this.sceneName = sceneName;
+			base.StartCoroutine(this.StartLoadingLevel());
+		}
 		// The game is unpaused as soon as loading begins.
 		GM.GetPauseHandler().PauseGame(false);
 		if (!this.isLoading)

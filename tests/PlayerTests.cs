@@ -103,6 +103,8 @@ public class PlayerTests : World
 		Assert.Equal(WrapMode.ClampForever, pc._animation["jump"].wrapMode);
 		while (!pc.isGrounded) Step();
 		Assert.True(Playing(pc, "land"));
+		Seconds(0.1f);
+		Assert.Equal(0.5f, pc.transform.position.y, 3);
 		Assert.Contains("AttackLurk", Sounds);
 		Step(20);
 		pc.transform.position = new Vector3(0f, 1.6f, 0f);
@@ -112,19 +114,23 @@ public class PlayerTests : World
 		Assert.True(Playing(pc, "land"));
 	}
 
+	static void Jump() { EngineHost.buttons.Add("Jump"); Step(); EngineHost.buttons.Clear(); }
+
 	[Fact]
-	public void DoJumpConsumesAQueuedJumpOnlyWhenGrounded()
+	public void JumpButtonJumpsFromTheGroundAndAQueuedJumpWaitsForTheLanding()
 	{
 		Level();
 		PlayerController pc = Hero();
-		EngineHost.buttons.Add("Jump");
-		Step();
-		pc.isGrounded = false;
-		pc.DoJump();
-		Assert.True(pc.isJumping);
-		pc.isGrounded = true;
-		pc.DoJump();
+		Jump();
 		Assert.False(pc.isJumping);
+		Seconds(0.3f);
+		Assert.True(pc.transform.position.y > 1.5f);
+		Jump();
+		Assert.True(pc.isJumping);
+		while (!pc.isGrounded) Step();
+		Assert.False(pc.isJumping);
+		Seconds(0.2f);
+		Assert.True(pc.transform.position.y > 1.5f);
 	}
 
 	[Fact]

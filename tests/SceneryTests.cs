@@ -100,7 +100,7 @@ public class SceneryTests : World
 		Assert.True(reset.isReset);
 		reset.transform.localPosition = new Vector3(1f, 0f, 0f);
 		Step();
-		Assert.Equal(new Quaternion(0f, 0f, 0f, 0f), reset.transform.localRotation);
+		Assert.Equal(Quaternion.identity, reset.transform.localRotation);
 		Assert.True(reset.isReset);
 		GM.GetPauseHandler().PauseGame(false);
 		reset.transform.localPosition = new Vector3(1f, 0f, 0f);

@@ -54,15 +54,19 @@ namespace UnityEngine
 	{
 		public Vector3 velocity { get; private set; }
 
-		// Moves the transform; downward motion stops on a solid collider below.
+		public bool isGrounded { get; private set; }
+
+		// Moves the transform; downward motion stops on a solid collider below, which grounds it.
 		public void Move(Vector3 motion)
 		{
+			isGrounded = false;
 			if (motion.y < 0f)
 			{
 				float half = size.y / 2f;
 				if (Physics.Cast(new Ray(transform.position, -Vector3.up), half - motion.y, ~0, this, out RaycastHit hit))
 				{
 					motion.y = -System.Math.Max(0f, hit.distance - half);
+					isGrounded = true;
 				}
 			}
 			transform.position += motion;
