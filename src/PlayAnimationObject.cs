@@ -25,7 +25,7 @@ public class PlayAnimationObject : MonoBehaviour
 	private void OnEnable()
 	{
 		// With doOnEnable set but no animationObject, nothing happens.
-		if ((this.doOnEnable ? this.animationObject : null))
+		if (this.doOnEnable && this.animationObject)
 		{
 			if (!this.playInReverse)
 			{
@@ -40,7 +40,7 @@ public class PlayAnimationObject : MonoBehaviour
 				this.animationObject[this.theClip.name].time = this.animationObject[this.theClip.name].length;
 				this.animationObject[this.theClip.name].speed = this.animSpeed * -1f;
 			}
-			if ((this.animationObject && this.animationObject[this.theClip.name] ? true : false))
+			if (this.animationObject && this.animationObject[this.theClip.name])
 			{
 				this.animationObject.Play(this.theClip.name);
 			}

@@ -151,7 +151,7 @@ public class PlayerController : MonoBehaviour
 
 	private void DoAnimation()
 	{
-		if ((!this._animation ? false : !GM.IsDead()))
+		if (this._animation && !GM.IsDead())
 		{
 			// While airborne, the jump pose is held and wasGrounded is set, so the next grounded
 			// frame starts the landing.
@@ -275,7 +275,7 @@ public class PlayerController : MonoBehaviour
 	/// </summary>
 	public void DoJump()
 	{
-		if ((!this.isJumping ? false : this.isGrounded))
+		if (this.isJumping && this.isGrounded)
 		{
 			this.isJumping = false;
 			this.moveDirection.y = this.jumpSpeed;
@@ -391,7 +391,7 @@ public class PlayerController : MonoBehaviour
 	/// </summary>
 	private void PickAnimationBasedOnSpeed()
 	{
-		if ((this.speed > 10f ? true : this.isInputRunningActive))
+		if (this.speed > 10f || this.isInputRunningActive)
 		{
 			this.characterState = PlayerController.CharacterState.Running;
 		}
