@@ -8,7 +8,7 @@ public class MCResetToOrigin : MonoBehaviour
 
 	public bool zeroRotation = true;
 
-	private Vector3 zeroVector = new Vector3(0f, 0f, 0f);
+	private Vector3 zeroVector = Vector3.zero;
 
 	private Quaternion zeroQuaternion = Quaternion.identity;
 

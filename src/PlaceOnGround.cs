@@ -24,7 +24,7 @@ public class PlaceOnGround : MonoBehaviour
 	/// </summary>
 	public void Place()
 	{
-		RaycastHit raycastHit = new RaycastHit();
+		RaycastHit raycastHit;
 		if (Physics.Raycast(this.transform.position, -Vector3.up, out raycastHit, this.distance, this.layerMask))
 		{
 			this.transform.position = raycastHit.point + this.offset;

@@ -32,7 +32,7 @@ public class SceneSwitcher : MonoBehaviour
 		if (GameObject.Find("progressDownloading") != null)
 		{
 			this.streamSlider = GameObject.Find("progressDownloading").GetComponent<UISlider>();
-			this.streamSlider.transform.localPosition = new Vector3(0f, 0f, 0f);
+			this.streamSlider.transform.localPosition = Vector3.zero;
 			this.streamSlider.gameObject.SetActive(false);
 		}
 		if (this.autoLoadScene)
