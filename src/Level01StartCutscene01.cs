@@ -25,10 +25,9 @@ public class Level01StartCutscene01 : MonoBehaviour {
 			foreach(Rigidbody rBody in rBodies) {
 				Destroy(rBody);
 			}
-			Color fadeColour2 = Color.black;
 			// fadeTime += 1f changes the field itself, so both coroutines wait one second longer;
 			// with fadeTime 1 the fade gets 1 and both waits get 2.
-			CameraFade.StartAlphaFade(fadeColour2, false, fadeTime, fadeTime+=1f);
+			CameraFade.StartAlphaFade(Color.black, false, fadeTime, fadeTime+=1f);
 			StartCoroutine(WaitToEnablePlayer(fadeTime));
 			StartCoroutine(DoFadeIn(fadeTime));
 
@@ -45,8 +44,7 @@ public class Level01StartCutscene01 : MonoBehaviour {
 		Color fadeColour = Color.black;
 		bool fadeIn = true;
 		float fadeSpeed = 5f;
-		float fadeFrame;
 		// The fade frame is the wait plus one, so 3 when the wait was 2.
-		CameraFade.StartAlphaFade(fadeColour, fadeIn, fadeSpeed, fadeFrame = timeToFade+1f);
+		CameraFade.StartAlphaFade(fadeColour, fadeIn, fadeSpeed, timeToFade+1f);
 	}
 }

@@ -27,7 +27,7 @@ public class PickupExtraLife : MonoBehaviour
 		Utils.AddExtraLifeSingle();
 		GM.GetPoolingHandler().GetPooledList(PoolingHandler.GONAME.EXTRALIFE).ReleaseElement(base.gameObject, true);
 		// Volume is 0.6–1 times the SFX setting, and pitch is 1–1.05 for variation.
-		SoundManager.PlaySFX(SoundManager.LoadFromGroup(this.audioGroup.ToString()), false, 0f, Random.Range(this.minVolume, this.maxVolume) * SoundManager.GetVolumeSFX(), Random.Range(this.minPitchSounds, this.maxPitchSounds), new Vector3(), (SoundManager.SongCallBack)null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+		SoundManager.PlaySFX(SoundManager.LoadFromGroup(this.audioGroup.ToString()), false, 0f, Random.Range(this.minVolume, this.maxVolume) * SoundManager.GetVolumeSFX(), Random.Range(this.minPitchSounds, this.maxPitchSounds), Vector3.zero, null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
 		GM.GetDisplayMessageToUser().DisplayMessage(Localization.Get(this.extraLifeMessage, base.gameObject.name), Utils.MESSAGESTYLE.LOOT, 5f);
 	}
 

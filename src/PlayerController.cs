@@ -131,7 +131,7 @@ public class PlayerController : MonoBehaviour
 		if (Input.GetMouseButton(0) && Input.touchCount < 2)
 		{
 			Ray ray = GM.GetMainCam().ScreenPointToRay(Input.mousePosition);
-			RaycastHit raycastHit = new RaycastHit();
+			RaycastHit raycastHit;
 			if (Physics.Raycast(ray, out raycastHit, this.distToGround, this.layerMaskClickToMove))
 			{
 				// Only the unit direction toward the hit is kept, so tap-to-move speed does not
@@ -245,7 +245,7 @@ public class PlayerController : MonoBehaviour
 	/// </summary>
 	public bool IsGrounded()
 	{
-		if (!Physics.Raycast(base.transform.position, new Vector3(0f, -1f, 0f), this.groundedDistance))
+		if (!Physics.Raycast(base.transform.position, -Vector3.up, this.groundedDistance))
 		{
 			return false;
 		}
