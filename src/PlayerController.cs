@@ -260,11 +260,11 @@ public class PlayerController : MonoBehaviour
 	public float GetAnimationSpeedBasedOnInput()
 	{
 		float magnitude = this.controller.velocity.magnitude / 8f;
-		FootstepsAudio component = base.GetComponent<FootstepsAudio>();
-		component.nextFootTime = component.nextFootTimeDefault - magnitude;
-		if (component.nextFootTime < component.nextFootTimeMin)
+		FootstepsAudio footsteps = base.GetComponent<FootstepsAudio>();
+		footsteps.nextFootTime = footsteps.nextFootTimeDefault - magnitude;
+		if (footsteps.nextFootTime < footsteps.nextFootTimeMin)
 		{
-			component.nextFootTime = component.nextFootTimeMin;
+			footsteps.nextFootTime = footsteps.nextFootTimeMin;
 		}
 		return magnitude;
 	}
@@ -308,10 +308,10 @@ public class PlayerController : MonoBehaviour
 					this.MoveWithTouchToMove();
 				}
 				Camera mainCam = GM.GetMainCam();
-				Camera componentInChildren = GM.GetMasterCamera().GetComponentInChildren<Camera>();
+				Camera masterCamChildCam = GM.GetMasterCamera().GetComponentInChildren<Camera>();
 				// Input is made relative to the main camera, or to the master camera object when
 				// the main camera is the one found under it.
-				GameObject gameObject = (mainCam != componentInChildren ? mainCam.gameObject : GM.GetMasterCamera().gameObject);
+				GameObject relativeTo = (mainCam != masterCamChildCam ? mainCam.gameObject : GM.GetMasterCamera().gameObject);
 				// Only the horizontal input is turned by the camera; the vertical speed is put back
 				// after it.
 				this.moveDirection = new Vector3(this.moveDirection.x, 0f, this.moveDirection.z);
@@ -319,7 +319,7 @@ public class PlayerController : MonoBehaviour
 				// transform.
 				if (GM.GetSystemControlType() != Utils.SYSTEMCONTROLTYPE.TouchToMove)
 				{
-					this.moveDirection = gameObject.transform.TransformDirection(this.moveDirection);
+					this.moveDirection = relativeTo.transform.TransformDirection(this.moveDirection);
 				}
 				this.moveDirection.y = verticalSpeed - this.gravity * Time.deltaTime;
 				this.controller.Move(this.moveDirection * Time.deltaTime);
@@ -421,10 +421,10 @@ public class PlayerController : MonoBehaviour
 			this.DoJump();
 			this.MovePlayer();
 			// Facing follows horizontal movement. With no input, the last rotation is kept.
-			Vector3 vector3 = new Vector3(this.moveDirection.x, 0f, this.moveDirection.z);
-			if (vector3 != Vector3.zero)
+			Vector3 horizontalMove = new Vector3(this.moveDirection.x, 0f, this.moveDirection.z);
+			if (horizontalMove != Vector3.zero)
 			{
-				base.transform.rotation = Quaternion.LookRotation(vector3);
+				base.transform.rotation = Quaternion.LookRotation(horizontalMove);
 			}
 		}
 		this.PickAnimationBasedOnSpeed();
