@@ -96,10 +96,10 @@ public class MultiChoiceController : MonoBehaviour {
 		GM.GetSystemHandler().fireAnswer4 -= GetAnswer4;
 		// The cooldown coroutine runs on this object, so a pick made after it is disabled or
 		// destroyed leaves isPlayingMultiChoice stuck true.
-		StartCoroutine(WaitFor5SecondsBeforePlayingMultiChoiceAgain());
+		StartCoroutine(WaitBeforePlayingMultiChoiceAgain());
 	}
 	
-	IEnumerator WaitFor5SecondsBeforePlayingMultiChoiceAgain() {
+	IEnumerator WaitBeforePlayingMultiChoiceAgain() {
 		yield return new WaitForSeconds(timeBetweenShowingChoices);
 		isPlayingMultiChoice = false;
 	}
