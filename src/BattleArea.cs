@@ -6,7 +6,4 @@ using UnityEngine;
 [AddComponentMenu("Lurk/Battle Area")]
 public class BattleArea : MonoBehaviour
 {
-	public BattleArea()
-	{
-	}
 }

@@ -6,7 +6,4 @@ using UnityEngine;
 [AddComponentMenu("Lurk/Damage Zone")]
 public class DamageZone : MonoBehaviour
 {
-	public DamageZone()
-	{
-	}
 }

@@ -6,10 +6,6 @@ public class DestroyAfterTime : MonoBehaviour
 {
 	public float time = 1f;
 
-	public DestroyAfterTime()
-	{
-	}
-
 	private void Start()
 	{
 		this.StartCoroutine(this.StartDestroyingAfterTime());
@@ -22,6 +18,5 @@ public class DestroyAfterTime : MonoBehaviour
 	{
 		yield return new WaitForSeconds(this.time);
 		Object.Destroy(this.gameObject);
-		yield break;
 	}
 }

@@ -12,10 +12,6 @@ public class MCResetToOrigin : MonoBehaviour
 
 	private Quaternion zeroQuaternion = Quaternion.identity;
 
-	public MCResetToOrigin()
-	{
-	}
-
 	private void Awake()
 	{
 		if (GM.GetPauseHandler().IsGamePaused())

@@ -10,10 +10,6 @@ public class Ork1_killOrk : MonoBehaviour
 
 	public float animSpeed = 1f;
 
-	public Ork1_killOrk()
-	{
-	}
-
 	private void Start()
 	{
 		this.transform.parent.gameObject.animation[this.deathAnim.name].speed = this.animSpeed;

@@ -15,10 +15,6 @@ public class OrkAudioHandler : MonoBehaviour
 
 	public int chanceToPlay = 100;
 
-	public OrkAudioHandler()
-	{
-	}
-
 	/// <summary>
 	/// pitches_low, pitches_high and volume are indexed by clip, so each needs at least
 	/// orkAttacks.Length entries.

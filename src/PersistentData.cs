@@ -4,10 +4,6 @@ public class PersistentData : MonoBehaviour
 {
 	public bool isDemo;
 
-	public PersistentData()
-	{
-	}
-
 	private void Awake()
 	{
 		// Kept across scene loads so isDemo survives level changes.

@@ -14,10 +14,6 @@ public class PickupExtraLife : MonoBehaviour
 
 	public string extraLifeMessage = "FoundExtraLife";
 
-	public PickupExtraLife()
-	{
-	}
-
 	/// <summary>
 	/// The pickup goes back to the EXTRALIFE pool before the sound and message. The message is
 	/// localized with the object's name.

@@ -11,10 +11,6 @@ public class PickupHalberd : MonoBehaviour
 
 	public GameObject head;
 
-	public PickupHalberd()
-	{
-	}
-
 	private void AssignParent()
 	{
 		this.halberdParent = GameObject.Find("LurkUnchainedWeaponHolder");
@@ -43,7 +39,6 @@ public class PickupHalberd : MonoBehaviour
 		catch
 		{
 		}
-		yield break;
 	}
 
 	/// <summary>

@@ -9,10 +9,6 @@ public class PlaceOnGround : MonoBehaviour
 
 	public Vector3 offset = Vector3.zero;
 
-	public PlaceOnGround()
-	{
-	}
-
 	private void Start()
 	{
 		this.Place();

@@ -14,10 +14,6 @@ public class PlayAnimationObject : MonoBehaviour
 
 	public float animSpeed = 1f;
 
-	public PlayAnimationObject()
-	{
-	}
-
 	/// <summary>
 	/// Reverse play starts at the clip's end with negative speed. Nothing plays when the Animation
 	/// lacks theClip.

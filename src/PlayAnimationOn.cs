@@ -14,10 +14,6 @@ public class PlayAnimationOn : MonoBehaviour
 
 	public float animSpeed = 1f;
 
-	public PlayAnimationOn()
-	{
-	}
-
 	/// <summary>
 	/// Needs an Animation on this object holding animClip. Reverse play starts at the clip's end
 	/// with negative speed.

@@ -89,10 +89,6 @@ public class PlayerController : MonoBehaviour
 
 	public float runSpeed = 6f;
 
-	public PlayerController()
-	{
-	}
-
 	/// <summary>
 	/// The ragdoll skips these lookups. Update returns early for it before they are used.
 	/// </summary>

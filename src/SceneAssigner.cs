@@ -11,10 +11,6 @@ public class SceneAssigner : MonoBehaviour
 
 	private EasyTouch easyTouch;
 
-	public SceneAssigner()
-	{
-	}
-
 	private void Awake()
 	{
 	}

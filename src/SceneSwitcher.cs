@@ -19,10 +19,6 @@ public class SceneSwitcher : MonoBehaviour
 
 	public float timeToWait = 1f;
 
-	public SceneSwitcher()
-	{
-	}
-
 	/// <summary>
 	/// A scene object named progressDownloading supplies the progress bar. It is centred and hidden
 	/// until a load starts.
@@ -56,7 +52,6 @@ public class SceneSwitcher : MonoBehaviour
 		if (!this.isLoading)
 		{
 			this.isLoading = true;
-			return;
 		}
 	}
 
@@ -99,6 +94,5 @@ public class SceneSwitcher : MonoBehaviour
 		yield return new WaitForSeconds(this.timeToWait);
 		Application.LoadLevel(Utils.GetSceneName(this.sceneName));
 		this.isLoading = false;
-		yield break;
 	}
 }

@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class SetControlTypeToMenu : MonoBehaviour
 {
-	public SetControlTypeToMenu()
-	{
-	}
-
 	private void Start()
 	{
 	}

@@ -20,8 +20,4 @@ public class SwappablePlayerModel
 	public AnimationClip jumpPoseAnimation;
 
 	public float animationSpeedMultiplier = 1f;
-
-	public SwappablePlayerModel()
-	{
-	}
 }
