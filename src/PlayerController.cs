@@ -77,7 +77,7 @@ public class PlayerController : MonoBehaviour
 
 	public Animation _animation;
 
-	public PlayerController.CharacterState characterState;
+	public CharacterState characterState;
 
 	public float groundedDistance = 1f;
 
@@ -191,19 +191,19 @@ public class PlayerController : MonoBehaviour
 				float animationSpeedBasedOnInput = this.GetAnimationSpeedBasedOnInput();
 				if (animationSpeedBasedOnInput <= 0.25f && animationSpeedBasedOnInput >= -0.25f)
 				{
-					this.characterState = PlayerController.CharacterState.Walking;
+					this.characterState = CharacterState.Walking;
 				}
 				else if ((animationSpeedBasedOnInput <= 0.5f && animationSpeedBasedOnInput >= 0.25f) || (animationSpeedBasedOnInput <= -0.25f && animationSpeedBasedOnInput >= -0.5f))
 				{
-					this.characterState = PlayerController.CharacterState.Trotting;
+					this.characterState = CharacterState.Trotting;
 				}
 				else
 				{
-					this.characterState = PlayerController.CharacterState.Running;
+					this.characterState = CharacterState.Running;
 				}
-				if (this.characterState != PlayerController.CharacterState.Running)
+				if (this.characterState != CharacterState.Running)
 				{
-					if (this.characterState == PlayerController.CharacterState.Trotting)
+					if (this.characterState == CharacterState.Trotting)
 					{
 						if (this._animation)
 						{
@@ -212,7 +212,7 @@ public class PlayerController : MonoBehaviour
 							this._animation.CrossFade(this.walkAnimation.name);
 						}
 					}
-					else if (this.characterState == PlayerController.CharacterState.Walking && this._animation)
+					else if (this.characterState == CharacterState.Walking && this._animation)
 					{
 						// At 1.6 units/s the speed is clamp 0.75 × 1.3 × 1.5 × 0.2 ≈ 0.29.
 						this._animation[this.walkAnimation.name].speed = Mathf.Clamp(this.controller.velocity.magnitude, 0f, this.walkMaxAnimationSpeed) * this.animModifier * 1.5f * animationSpeedBasedOnInput;
@@ -230,7 +230,7 @@ public class PlayerController : MonoBehaviour
 			// whatever was set above.
 			if (!this.isControllable)
 			{
-				this.characterState = PlayerController.CharacterState.Idle;
+				this.characterState = CharacterState.Idle;
 			}
 		}
 	}
@@ -389,11 +389,11 @@ public class PlayerController : MonoBehaviour
 	{
 		if (this.speed > 10f || this.isInputRunningActive)
 		{
-			this.characterState = PlayerController.CharacterState.Running;
+			this.characterState = CharacterState.Running;
 		}
 		else
 		{
-			this.characterState = PlayerController.CharacterState.Walking;
+			this.characterState = CharacterState.Walking;
 		}
 	}
 
